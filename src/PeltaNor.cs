@@ -52,15 +52,14 @@ namespace XDOP.schemas_galdevia_org.service
 			if (serviceType.Length<1)
 				return false;
 			// The text after the last colon is taken as the version and ignored. For
-			// "urn:schemas-galdevia-org:service:PeltaNor:1", the prefix
-			// "urn:schemas-galdevia-org:service:PeltaNor" is compared.
+			// "urn:schemas-galdevia-org:service:PeltaNor:1", the type given must equal
+			// "urn:schemas-galdevia-org:service:PeltaNor", either as it is or without its version.
 			int index = serviceType.LastIndexOf(":");
 			if (index<0)
 				return false;
 			string typeLookingFor = serviceType.Substring(0,index);
-			// This is a prefix match, so a shorter type such as "urn:schemas-galdevia-org:service"
-			// also matches.
-			return MyService.ServiceTypeIdentifier.StartsWith(typeLookingFor);
+			string typeWithoutVersion = MyService.ServiceTypeIdentifier.Substring(0,MyService.ServiceTypeIdentifier.LastIndexOf(":"));
+			return typeLookingFor.Equals(typeWithoutVersion)||serviceType.Equals(typeWithoutVersion);
 		}
 
 		/// <summary>
@@ -183,8 +182,9 @@ namespace XDOP.schemas_galdevia_org.service
 		/// </summary>
 		private void MyLoadServiceCallback(string serviceId, bool startLoading)
 		{
-			if (ServiceLoading!=null)
-				ServiceLoading(serviceId,startLoading);
+			ILoadServiceCallback handlers = ServiceLoading;
+			if (handlers!=null)
+				handlers(serviceId,startLoading);
 		}
 
 		/// <summary>
@@ -196,17 +196,24 @@ namespace XDOP.schemas_galdevia_org.service
 			// service are cached or forwarded.
 			if (service.Equals(MyService)==false)
 				return;
-			// Remove then Add keeps one entry per variable name; the newest value replaces the old
-			// one.
-			if (MyVariableValues.ContainsKey(varName))
-				MyVariableValues.Remove(varName);
-			MyVariableValues.Add(varName,value);
+			// The cache is written under lockMessage, which MessageChanged's add holds while it reads
+			// it, and the handlers are taken there too: one added later got this value from the cache.
+			OnChangePeltaNorMessage handlers;
+			lock(lockMessage)
+			{
+				// Remove then Add keeps one entry per variable name; the newest value replaces the old
+				// one.
+				if (MyVariableValues.ContainsKey(varName))
+					MyVariableValues.Remove(varName);
+				MyVariableValues.Add(varName,value);
+				handlers = EventStorageMessage;
+			}
 			// Only Message raises an event. Other variables are cached but not forwarded. The
 			// value is cast to String, so a non-string value throws here.
 			if (varName.Equals("Message")==true)
 			{
-				if (EventStorageMessage!=null)
-					EventStorageMessage((String)value);
+				if (handlers!=null)
+					handlers((String)value);
 			}
 		}
 
