@@ -226,7 +226,7 @@ namespace XDOP.schemas_galdevia_org.service
 			Dictionary<string, object> returnValues = new Dictionary<string,object>();
 			// There are no parameters, and the result and return values are not read. Any failure
 			// surfaces only as an exception from InvokeAction.
-			object result = MyService.InvokeAction("BeginBPStudy",parameters,ref returnValues);			
+			MyService.InvokeAction("BeginBPStudy",parameters,ref returnValues);			
 		}
 
 		/// <summary>
@@ -236,7 +236,7 @@ namespace XDOP.schemas_galdevia_org.service
 		{
 			Dictionary<string, object> parameters = new Dictionary<string,object>();
 			Dictionary<string, object> returnValues = new Dictionary<string,object>();
-			object result = MyService.InvokeAction("ClearBPReadings",parameters,ref returnValues);			
+			MyService.InvokeAction("ClearBPReadings",parameters,ref returnValues);			
 		}
 
 		/// <summary>
@@ -246,7 +246,7 @@ namespace XDOP.schemas_galdevia_org.service
 		{
 			Dictionary<string, object> parameters = new Dictionary<string,object>();
 			Dictionary<string, object> returnValues = new Dictionary<string,object>();
-			object result = MyService.InvokeAction("EndBPStudy",parameters,ref returnValues);			
+			MyService.InvokeAction("EndBPStudy",parameters,ref returnValues);			
 		}
 
 		/// <summary>
@@ -256,7 +256,7 @@ namespace XDOP.schemas_galdevia_org.service
 		{
 			Dictionary<string, object> parameters = new Dictionary<string,object>();
 			Dictionary<string, object> returnValues = new Dictionary<string,object>();
-			object result = MyService.InvokeAction("RecallBPValues",parameters,ref returnValues);			
+			MyService.InvokeAction("RecallBPValues",parameters,ref returnValues);			
 		}
 
 		/// <summary>
@@ -266,7 +266,7 @@ namespace XDOP.schemas_galdevia_org.service
 		{
 			Dictionary<string, object> parameters = new Dictionary<string,object>();
 			Dictionary<string, object> returnValues = new Dictionary<string,object>();
-			object result = MyService.InvokeAction("StartBPSample",parameters,ref returnValues);			
+			MyService.InvokeAction("StartBPSample",parameters,ref returnValues);			
 		}
 
 		/// <summary>
@@ -276,7 +276,7 @@ namespace XDOP.schemas_galdevia_org.service
 		{
 			Dictionary<string, object> parameters = new Dictionary<string,object>();
 			Dictionary<string, object> returnValues = new Dictionary<string,object>();
-			object result = MyService.InvokeAction("StopBPSample",parameters,ref returnValues);			
+			MyService.InvokeAction("StopBPSample",parameters,ref returnValues);			
 		}
 
 		/// <summary>
