@@ -340,9 +340,8 @@ namespace XDOP.schemas_galdevia_org.service
 						if (SubscribedToServiceEvents==true)
 						{
 							// Reached only while subscribed. After the remove above, the service
-							// callback is dropped once no MessageChanged handler is left; the
-							// second pair of checks repeats the first and adds no case.
-							if ((EventStorageMessage==null)||((EventStorageMessage.GetInvocationList().Length==0)&&((EventStorageMessage==null)||(EventStorageMessage.GetInvocationList().Length==0))))
+							// callback is dropped once no MessageChanged handler is left.
+							if ((EventStorageMessage==null)||(EventStorageMessage.GetInvocationList().Length==0))
 							{
 								MyService.RemoveCallback(new XDOPLib.IServiceCallback(XDOPServiceCallback));
 								SubscribedToServiceEvents=false;
